@@ -40,19 +40,18 @@ namespace TriMobile.Models
         {
             get
             {
-                // Assigned and InWork share orange; any state not listed here shows white.
+                // Scheduled is orange; any state not listed here shows white.
                 switch (State)
                 {
-                    case AssignmentStates.Inactive:
+                    case AssignmentStates.Draft:
                         return Color.LightGray;
-                    case AssignmentStates.Approached:
+                    case AssignmentStates.Ready:
                         return Color.LightGreen;
-                    case AssignmentStates.Started:
+                    case AssignmentStates.Processing:
                         return Color.LightBlue;
-                    case AssignmentStates.Aborted:
+                    case AssignmentStates.Cancelled:
                         return Color.LightCoral;
-                    case AssignmentStates.Assigned:
-                    case AssignmentStates.InWork:
+                    case AssignmentStates.Scheduled:
                         return Color.Orange;
                     default:
                         return Color.White;

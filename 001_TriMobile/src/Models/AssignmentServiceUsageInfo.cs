@@ -41,13 +41,13 @@ namespace TriMobile.Models
         {
             get
             {
-                // Closed and Started keep their colours even when the name test would mark them
+                // Executed and Processing keep their colours even when the name test would mark them
                 // paused.
                 switch (State)
                 {
-                    case AssignmentServiceUsageState.Closed:
+                    case AssignmentServiceUsageState.Executed:
                         return Color.LightGray;
-                    case AssignmentServiceUsageState.Started:
+                    case AssignmentServiceUsageState.Processing:
                         return Color.AliceBlue;
                     default:
                         return !IsPaused ? Color.White : Color.LightYellow;

@@ -61,14 +61,17 @@ namespace TriMobile.ViewModels
 
         private void _refreshTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            // While any service has a pause request pending, the reload is skipped; the timer is
-            // not restarted here, so auto refresh stops until something else calls a refreshing
-            // load.
+            // While any service has a pause request pending, the reload is skipped and the timer
+            // is started again, so auto refresh goes on a minute later.
             if (!Assignments
                 .SelectMany(ass => ass.AssignmentServicesUsages)
                 .Any(asu => ((AssignmentServiceUsageInfo)asu).IsPauseRequested))
             {
                 LoadAssignmentsMethodAsync(true);
+            }
+            else
+            {
+                _refreshTimer.Start();
             }
         }
 
@@ -195,14 +198,14 @@ namespace TriMobile.ViewModels
         {
             AssignmentServiceUsageInfo asuInfo = (AssignmentServiceUsageInfo)obj;
 
-            asuInfo.State = AssignmentServiceUsageState.OnWork;
+            asuInfo.State = AssignmentServiceUsageState.Processing;
             SetNewStateOnSite(asuInfo);
         }
 
         private void StopServiceMethod(object obj)
         {
             AssignmentServiceUsageInfo asuInfo = (AssignmentServiceUsageInfo)obj;
-            asuInfo.State = AssignmentServiceUsageState.Completed;
+            asuInfo.State = AssignmentServiceUsageState.Executed;
             // Finishing clears any pending pause so the timer refresh is not blocked by a
             // completed service.
             asuInfo.IsPauseRequested = false;
@@ -253,7 +256,7 @@ namespace TriMobile.ViewModels
 
                     String requestId = _mobileWebResource.EnqueueMobileRequest(
                         _dataStore.DeviceId, //                                                   - Идентификатор устройства
-                        ActionTypes.SetAssignmentServiceUsageState.ToString(),     //           - Действие
+                        ActionTypes.SetAssignmentUsageState.ToString(),     //           - Действие
                         asuInfo.GetSerializedString());       // - Параметры 
 
                     // Waits for the server's answer to the queued request before the list is

@@ -82,10 +82,10 @@ namespace TriMobile.ViewModels
                 return _mobileWebResource.Auth(qrGuid, this._dataStore.DeviceId,
                     MainViewModel.Instance.DeviceInfo.DeviceName);
             });
+            await LoadOfficesMethodAsync(true);
             // Only responses starting with the error prefix are shown, minus the prefix; success
-            // or null clears the message.
+            // or null clears the message. Set after the reload, which clears it first.
             LastError = auth?.StartsWith(WebConstants.ErrorPrefix) == true ? auth.Replace(WebConstants.ErrorPrefix, "") : "";
-            LoadOfficesMethodAsync(true);
 
 
         }
@@ -149,6 +149,7 @@ namespace TriMobile.ViewModels
                     if (Offices.Contains(office))
                     {
                         await _dataStore.DeleteItemAsync<OfficeInfo>(office.Guid.ToString());
+                        await LoadOfficesMethodAsync(false);
                     }
 
                 } // При отмене - делать ничего не нужно, т.к. этот метод вызывается только в случае,

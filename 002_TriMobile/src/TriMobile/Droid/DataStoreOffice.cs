@@ -33,7 +33,7 @@ namespace TriMobile.Droid
 
         public Task<bool> DeleteItemAsync<T>(string id) where T : class
         {
-            return Task.Run<bool>(() => true);
+            return Task.Run<bool>(() => _offices.RemoveAll(o => o.Guid.ToString() == id) > 0);
         }
 
         public Task<T> GetItemAsync<T>(string id) where T : class, new()
@@ -45,10 +45,10 @@ namespace TriMobile.Droid
         {
             var result = new List<T>();
             var actionType = typeof(T) == typeof(OfficeInfo)
-                ? ActionTypes.Office
+                ? ActionTypes.GetActiveSites
                 : (typeof(T) == typeof(AssignmentInfo) 
-                    ? ActionTypes.Assignment 
-                    : ActionTypes.NoAction);
+                    ? ActionTypes.GetAssignments 
+                    : ActionTypes.Unknown);
             
             if (forceRefresh)
             {

@@ -15,7 +15,7 @@ namespace TriMobile.Droid
             {
                 return _webService ?? (_webService = new MobileWebResource.MobileWebResourceSoapClient(
                     new System.ServiceModel.BasicHttpBinding(),
-                    new System.ServiceModel.EndpointAddress(
+                    new System.ServiceModel.EndpointAddress(System.Environment.GetEnvironmentVariable("TRIMOBILE_SERVICE_URL") ??
                         "http://mobile.service.example:18080/MobileWebResource.asmx")));
             }
         }

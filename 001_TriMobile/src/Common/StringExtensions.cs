@@ -1,0 +1,10 @@
+namespace TriMobile.Common
+{
+	public static class StringExtensions
+	{
+		public static bool IsNullOrEmpty(this string value)
+		{
+			return string.IsNullOrEmpty(value);
+		}
+	}
+}
