@@ -37,7 +37,7 @@ namespace TriMobile.Tests
 
         private static View Service(Phone phone, string name)
         {
-            var assignment = Rows(phone.List<AssignmentView>()).First(r => All<ListView>(r).Any(l => ((AssignmentInfo)r.BindingContext).Services.Any(s => s.ServiceName == name)));
+            var assignment = Rows(phone.List<AssignmentView>()).First(r => ((AssignmentInfo)r.BindingContext).Services.Any(s => s.ServiceName == name));
             if (!((AssignmentInfo)assignment.BindingContext).IsExpanded) Tap(assignment);
             var service = Rows(Find<ListView>(assignment)).Single(r => ((AssignmentServiceUsageInfo)r.BindingContext).ServiceName == name);
             Tap(service);
