@@ -36,7 +36,8 @@ namespace MobileWebResourceServer
         {
             lock (_lock)
             {
-                var office = _offices.FirstOrDefault(o => Guid.TryParse(qrGuid, out var qr) && GuidOf(o, QrGuid) == qr);
+                Guid.TryParse(qrGuid, out var qr);
+                var office = _offices.FirstOrDefault(o => qr != Guid.Empty && GuidOf(o, QrGuid) == qr);
                 if (office == null)
                 {
                     return WebConstants.ErrorPrefix + "Неизвестный QR-код";
@@ -45,8 +46,9 @@ namespace MobileWebResourceServer
                 {
                     _links[deviceId] = new HashSet<Guid>();
                 }
-                _links[deviceId].Add(GuidOf(office, nameof(ITriMobileOfficeInfo.Guid)));
-                return GuidOf(office, nameof(ITriMobileOfficeInfo.Guid)).ToString();
+                var officeGuid = GuidOf(office, nameof(ITriMobileOfficeInfo.Guid));
+                _links[deviceId].Add(officeGuid);
+                return officeGuid.ToString();
             }
         }
 
