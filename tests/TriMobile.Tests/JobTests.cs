@@ -28,10 +28,8 @@ namespace TriMobile.Tests
 
         private Phone LinkedPhone(params string[] qrGuids)
         {
-            var phone = new Phone(_server, qrGuids[0]);
-            qrGuids.Skip(1).ToList().ForEach(qr => _server.Client.Auth(qr, phone.DeviceId, "test"));
-            Refresh(phone.List<SettingsView>());
-            WaitFor(() => phone.Settings.Offices.Count == qrGuids.Length && !phone.Settings.IsRefreshing && !phone.Assignments.IsRefreshing);
+            var phone = new Phone(_server, null, qrGuids);
+            phone.ShowSettings();
             return phone;
         }
 
@@ -45,22 +43,25 @@ namespace TriMobile.Tests
         }
 
         [Fact]
-        public void Start_ShowsAssignmentPageAndTheServersReasonForAnUnlinkedDevice()
+        public void Start_ShowsAssignmentPageTheServersReasonOnPanAndTheLinkedOffices()
         {
             var phone = new Phone();
             Assert.IsType<MainPage>(phone.Page);
             Assert.Same(MainViewModel.Instance, phone.Main);
             Assert.Equal(VisiblePages.Assignment, phone.Main.VisiblePage);
             Assert.Equal(phone.DeviceId, DependencyService.Get<IDataStore>().DeviceId);
-            Assert.Equal(NotLinked, phone.Assignments.Status);
             phone.Pan();
-            WaitFor(() => phone.Settings.LastError == NotLinked);
+            WaitFor(() => phone.Assignments.Status == NotLinked);
+
+            var linked = new Phone(_server, null, Server.QrA, Server.QrB);
+            Assert.Equal(new[] { "Офис А", "Офис Б" }, linked.ShowSettings().Offices.Select(o => o.Name));
         }
 
         [Fact]
         public void ScanningAnOfficesQrCode_LinksThePhone()
         {
             var phone = new Phone(cameraImage: QrImage(Server.QrA));
+            phone.ShowSettings();
             var settings = Find<SettingsView>(phone.Page);
             Click(settings, "Сканировать QR-код офиса");
             WaitFor(() => phone.Settings.Offices.Count == 1);
@@ -98,6 +99,8 @@ namespace TriMobile.Tests
             Assert.Equal(new[] { false, true }, phone.Settings.Offices.Select(o => o.IsDefault));
             Assert.Same(rowB.BindingContext, phone.Main.CurrentOffice);
             WaitFor(() => phone.Assignments.Assignments.FirstOrDefault() is AssignmentInfo a && a != loaded);
+            Click(phone.Page, "Заказ-наряды");
+            Assert.Equal(new[] { false, true }, phone.ShowSettings().Offices.Select(o => o.IsDefault));
         }
 
         [Fact]
@@ -133,7 +136,7 @@ namespace TriMobile.Tests
             Refresh(phone.List<AssignmentView>());
             WaitFor(() => phone.Assignments.Assignments.FirstOrDefault() is AssignmentInfo a && a != loaded);
 
-            var emptyOffice = new Phone(_server, Server.QrB);
+            var emptyOffice = new Phone(_server, null, Server.QrB);
             Refresh(emptyOffice.List<AssignmentView>());
             WaitFor(() => emptyOffice.Assignments.Status == "Текущих заказ-нарядов нет");
         }
@@ -198,7 +201,7 @@ namespace TriMobile.Tests
             foreach (var (button, page) in new[] { ("Механик", typeof(ActionView)), ("Настройки", typeof(SettingsView)), ("Заказ-наряды", typeof(AssignmentView)) })
             {
                 Click(phone.Page, button);
-                Assert.Equal(new[] { page }, All<ContentView>(phone.Page).Where(v => v.IsVisible && v.Parent is Grid g && g.GestureRecognizers.OfType<PanGestureRecognizer>().Any()).Select(v => v.GetType()));
+                Assert.Equal(new[] { page }, All<ContentView>(phone.Page).Where(v => v is SettingsView || v.IsVisible && (v is ActionView || v is AssignmentView)).Select(v => v.GetType()));
             }
         }
 
@@ -214,6 +217,7 @@ namespace TriMobile.Tests
         public void SettingsAction_NamesTheActionAndTheDevice()
         {
             var phone = new Phone();
+            phone.ShowSettings();
             Click(Find<SettingsView>(phone.Page), "Действие");
             Assert.Equal("Действие 1; " + phone.DeviceId, phone.Settings.ActionName);
         }

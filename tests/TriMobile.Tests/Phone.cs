@@ -13,6 +13,7 @@ using Ralnevio.Interfaces.WebInterfaces.Models;
 using SkiaSharp;
 using TriMobile.Common;
 using TriMobile.Droid;
+using TriMobile.Interfaces;
 using TriMobile.Models;
 using TriMobile.UserControls;
 using TriMobile.ViewModels;
@@ -71,14 +72,13 @@ namespace TriMobile.Tests
         public readonly string DeviceId = Guid.NewGuid().ToString();
         public readonly Page Page;
         public readonly MainViewModel Main;
-        public readonly SettingsViewModel Settings;
         public readonly AssignmentViewModel Assignments;
 
-        public Phone(Server server = null, string qrGuid = null, string cameraImage = null)
+        public Phone(Server server = null, string cameraImage = null, params string[] qrGuids)
         {
             Environment.SetEnvironmentVariable("ANDROID_ID", DeviceId);
             Environment.SetEnvironmentVariable("TRIMOBILE_CAMERA_IMAGE", cameraImage);
-            server?.Client.Auth(qrGuid, DeviceId, "test");
+            qrGuids.ToList().ForEach(qr => server.Client.Auth(qr, DeviceId, "test"));
             // A new phone is a new process: the app's static state starts anew.
             foreach (var list in new[] { "_offices", "_assignments" })
             {
@@ -88,9 +88,22 @@ namespace TriMobile.Tests
             Activity.Create<MainActivity>();
             Page = Xamarin.Forms.Application.Current.MainPage;
             Main = (MainViewModel)Page.BindingContext;
-            Settings = (SettingsViewModel)Find<SettingsView>(Page).BindingContext;
             Assignments = (AssignmentViewModel)Find<AssignmentView>(Page).BindingContext;
+            // The start's offices are loaded once the store holds them or the server's reason.
+            var store = DependencyService.Get<IDataStore>();
+            WaitFor(() => (store.LastError != "" || store.GetItemsAsync<OfficeInfo>().Result.Any()) && !Assignments.IsRefreshing);
+        }
+
+        /// <summary>
+        /// The view model of the Settings page that is shown now.
+        /// </summary>
+        public SettingsViewModel Settings => (SettingsViewModel)Find<SettingsView>(Page).BindingContext;
+
+        public SettingsViewModel ShowSettings()
+        {
+            Click(Page, "Настройки");
             WaitFor(() => !Settings.IsRefreshing && !Assignments.IsRefreshing);
+            return Settings;
         }
 
         public static T Find<T>(Element root, Func<T, bool> match = null) where T : Element
