@@ -26,6 +26,11 @@ namespace TriMobile.Tests
             _server = server;
         }
 
+        /// <summary>
+        /// Shows the Settings page, whose view model sets CurrentOffice again and so reloads the
+        /// assignments: the start's own reload is lost when the offices answer before the Assignment
+        /// page is built, as a server on this machine may.
+        /// </summary>
         private Phone LinkedPhone(params string[] qrGuids)
         {
             var phone = new Phone(_server, null, qrGuids);
