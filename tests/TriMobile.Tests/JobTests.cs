@@ -144,6 +144,14 @@ namespace TriMobile.Tests
             var emptyOffice = new Phone(_server, null, Server.QrB);
             Refresh(emptyOffice.List<AssignmentView>());
             WaitFor(() => emptyOffice.Assignments.Status == "Текущих заказ-нарядов нет");
+
+            // An assignment without services, listed first, while a service of another one is open.
+            var mixed = LinkedPhone(Server.QrC, Server.QrA);
+            var shown = mixed.Assignments.Assignments[1];
+            Service(mixed, "Замена масла");
+            Refresh(mixed.List<AssignmentView>());
+            WaitFor(() => mixed.Assignments.Assignments.ElementAtOrDefault(1) is AssignmentInfo a && a != shown && a.Services[0].IsExpanded);
+            Assert.Equal(new[] { "ЗН-3", "ЗН-1", "ЗН-2" }, mixed.Assignments.Assignments.Select(a => a.Number));
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace TriMobile.Tests
     /// </summary>
     public class Server : IDisposable
     {
-        public const string OfficeA = "00000000-0000-0000-0000-0000000000a1", QrA = "00000000-0000-0000-0000-0000000000c1", QrB = "00000000-0000-0000-0000-0000000000c2";
+        public const string OfficeA = "00000000-0000-0000-0000-0000000000a1", QrA = "00000000-0000-0000-0000-0000000000c1", QrB = "00000000-0000-0000-0000-0000000000c2", QrC = "00000000-0000-0000-0000-0000000000c3";
         private readonly WebApplication _app;
         public readonly MobileWebResourceSoap Client;
 

@@ -15,15 +15,15 @@ namespace TriMobile.UserControls
 		{
 			var slider = (Slider)sender;
 
-			// Anything above 0.99 counts as sliding all the way, which accepts.
-			if (e.NewValue > 0.99)
+			// Crossing 0.99 counts as sliding all the way, which accepts once per gesture.
+			if (e.NewValue > 0.99 && e.OldValue <= 0.99)
 			{
 				((MessageBoxViewModel)BindingContext).AcceptCommand.Execute(null);
 			}
 
 			if (slider.Value > 0)
 			{
-				// This one-shot timer springs any moved slider back to 0 after 150 ms.
+				// This one-shot timer springs any moved slider back to 0 after 150 ms, on the UI thread.
 				var tmr = new Timer(150)
 				{
 					Enabled = true,
@@ -31,8 +31,8 @@ namespace TriMobile.UserControls
 				};
 				tmr.Elapsed += (s, e2) =>
 				{
-					tmr.Enabled = false;
-					slider.Value = 0;
+					tmr.Dispose();
+					Device.BeginInvokeOnMainThread(() => slider.Value = 0);
 				};
 			}
 		}

@@ -9,6 +9,7 @@ using TriMobile.Common;
 using TriMobile.Common.ExtensionMethods;
 using TriMobile.Interfaces;
 using TriMobile.Models;
+using Xamarin.Forms;
 
 namespace TriMobile.ViewModels
 {
@@ -27,6 +28,11 @@ namespace TriMobile.ViewModels
         /// Static, so the expanded service is remembered across instances and reloads.
         /// </summary>
         static IAssignmentServiceUsageInfo _lastExpandedAsuInfo;
+        /// <summary>
+        /// Static, so a new instance detaches the handlers of the instance built before it.
+        /// </summary>
+        static Action _refreshIfEmptyHandler;
+        static ElapsedEventHandler _refreshTimerHandler;
  
         public AssignmentViewModel()
         {
@@ -38,10 +44,11 @@ namespace TriMobile.ViewModels
             LoadAssignmentsCommand = new SimpleCommand(async (_) => { await LoadAssignmentsMethodAsync(null); });
 
 
-            // Removing before adding keeps a repeated construction from subscribing the same
-            // handler twice.
-            MainViewModel.Instance.MainPagePanned -= RefreshIfEmptyMethod;
-            MainViewModel.Instance.MainPagePanned += RefreshIfEmptyMethod;
+            // Removing the previous instance's handler before adding this one's keeps only the
+            // newest instance subscribed.
+            MainViewModel.Instance.MainPagePanned -= _refreshIfEmptyHandler;
+            _refreshIfEmptyHandler = RefreshIfEmptyMethod;
+            MainViewModel.Instance.MainPagePanned += _refreshIfEmptyHandler;
 
             _dataStore = MainViewModel.Instance.DataStore;
             _mobileWebResource = MainViewModel.Instance.MobileWebResource;
@@ -50,12 +57,14 @@ namespace TriMobile.ViewModels
             MainViewModel.Instance.CurrentOfficeChanged = (() => { LoadAssignmentsMethodAsync(true); }); // Загружаем данные по обновлению офиса
 
             LoadAssignmentsMethodAsync(false); // Загружаем без анимации обновления
+            // The timer is static too: the previous instance's handler is replaced by this one's.
+            // Elapsed comes on a pool thread, so the handler runs on the UI thread.
+            _refreshTimer.Elapsed -= _refreshTimerHandler;
+            _refreshTimerHandler = (s, e) => Device.BeginInvokeOnMainThread(() => _refreshTimer_Elapsed(s, e));
+            _refreshTimer.Elapsed += _refreshTimerHandler;
             if (!_refreshTimer.Enabled)
             {
-                // The Enabled check keeps a second instance from attaching a second Elapsed
-                // handler while the timer runs.
                 _refreshTimer.Start();                                      // Запускаем таймер однократно (второй раз - по окончании обновления)
-                _refreshTimer.Elapsed += _refreshTimer_Elapsed;
             }
         }
 
@@ -64,7 +73,7 @@ namespace TriMobile.ViewModels
             // While any service has a pause request pending, the reload is skipped and the timer
             // is started again, so auto refresh goes on a minute later.
             if (!Assignments
-                .SelectMany(ass => ass.AssignmentServicesUsages)
+                .SelectMany(ass => ass.Services)
                 .Any(asu => ((AssignmentServiceUsageInfo)asu).IsPauseRequested))
             {
                 LoadAssignmentsMethodAsync(true);
@@ -85,7 +94,7 @@ namespace TriMobile.ViewModels
 
             //Для правильной обработки закрывания и открывания элементов устанавливаем флаг на развертывание последней
             // раскрытой сущности
-            _lastExpandedAsuInfo = Assignments.SelectMany(ass => ass.AssignmentServicesUsages).FirstOrDefault(asu => asu.IsExpanded);
+            _lastExpandedAsuInfo = Assignments.SelectMany(ass => ass.Services).FirstOrDefault(asu => asu.IsExpanded);
 
             try
             {
@@ -113,7 +122,7 @@ namespace TriMobile.ViewModels
                     {
                         // Matched by Uuid, since the reloaded items are new objects and reference
                         // equality would never match.
-                        var expandedService = item.AssignmentServicesUsages.FirstOrDefault(asu => asu.Uuid == _lastExpandedAsuInfo.Uuid);
+                        var expandedService = item.Services.FirstOrDefault(asu => asu.Uuid == _lastExpandedAsuInfo.Uuid);
                         if (expandedService != null)
                         {
                             item.IsExpanded = true;
@@ -131,10 +140,10 @@ namespace TriMobile.ViewModels
                 }
                 Status = Assignments.Any() ? "" : "Текущих заказ-нарядов нет";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // задача завершилась ошибкой 
-                Status = _dataStore.LastError.Replace(WebConstants.ErrorPrefix, "");
+                Status = (_dataStore.LastError.IsNullOrEmpty() ? ex.Message : _dataStore.LastError).Replace(WebConstants.ErrorPrefix, "");
 
             }
             finally
@@ -185,7 +194,7 @@ namespace TriMobile.ViewModels
             // Services can be expanded only while some assignment is open.
             if (Assignments.FirstOrDefault(a => a.IsExpanded) == null) return;
            
-            foreach (var s in Assignments.SelectMany(ass => ass.AssignmentServicesUsages))
+            foreach (var s in Assignments.SelectMany(ass => ass.Services))
             {
                 // Exactly one service ends up expanded: the one passed in, or none if it is not in
                 // the list.
@@ -248,7 +257,7 @@ namespace TriMobile.ViewModels
         private async void SetNewStateOnSite(IAssignmentServiceUsageInfo asuInfo)
         {
             // The web calls are synchronous, so they run on a worker thread to keep the UI
-            // responsive.
+            // responsive; the Status and the reload go back to the UI thread.
             await Task.Run(() =>
             {
                 try
@@ -266,13 +275,13 @@ namespace TriMobile.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    Status = "Ошибка: " + ex.Message;
+                    Device.BeginInvokeOnMainThread(() => Status = "Ошибка: " + ex.Message);
                 }
 
                 // Read after the request, so a pause toggled meanwhile also suppresses the reload.
                 if (!((AssignmentServiceUsageInfo)asuInfo).IsPauseRequested)
                 {
-                    LoadAssignmentsMethodAsync(true);           // Форсируем быстрое обновление данных - только если не обновление данных после запроса паузы
+                    Device.BeginInvokeOnMainThread(() => LoadAssignmentsMethodAsync(true));           // Форсируем быстрое обновление данных - только если не обновление данных после запроса паузы
                 }
 
             });

@@ -20,6 +20,10 @@ namespace TriMobile.ViewModels
         /// read cached data.
         /// </summary>
         private static bool _isJustStarted = true; //Только для первого запуска, чтобы не обновлять каждый раз, когда меняем вкладку
+        /// <summary>
+        /// Static, so a new instance detaches the handler of the instance built before it.
+        /// </summary>
+        private static Action _refreshIfEmptyHandler;
 
         public ObservableCollection<OfficeInfo> Offices { get; } = new ObservableCollection<OfficeInfo>();
 
@@ -56,9 +60,10 @@ namespace TriMobile.ViewModels
             DefaultOfficeChangedCommand = new SimpleCommand<object>(DefaultOfficeChangedMethod);
             _dataStore = MainViewModel.Instance.DataStore;
             _mobileWebResource = MainViewModel.Instance.MobileWebResource;
-            // Removing first keeps repeated construction from adding a duplicate handler.
-            MainViewModel.Instance.MainPagePanned -= RefreshIfEmptyMethod;
-            MainViewModel.Instance.MainPagePanned += RefreshIfEmptyMethod;
+            // Removing the previous instance's handler first keeps only the newest instance subscribed.
+            MainViewModel.Instance.MainPagePanned -= _refreshIfEmptyHandler;
+            _refreshIfEmptyHandler = RefreshIfEmptyMethod;
+            MainViewModel.Instance.MainPagePanned += _refreshIfEmptyHandler;
             LoadOfficesMethodAsync(_isJustStarted);
             _isJustStarted = false;
         }
@@ -79,8 +84,16 @@ namespace TriMobile.ViewModels
 
             var auth = await Task.Run(()=>
             {
-                return _mobileWebResource.Auth(qrGuid, this._dataStore.DeviceId,
-                    MainViewModel.Instance.DeviceInfo.DeviceName);
+                // A failed call is answered as an error, as the web service answers one.
+                try
+                {
+                    return _mobileWebResource.Auth(qrGuid, this._dataStore.DeviceId,
+                        MainViewModel.Instance.DeviceInfo.DeviceName);
+                }
+                catch (Exception ex)
+                {
+                    return WebConstants.ErrorPrefix + ex.Message;
+                }
             });
             await LoadOfficesMethodAsync(true);
             // Only responses starting with the error prefix are shown, minus the prefix; success
@@ -116,10 +129,10 @@ namespace TriMobile.ViewModels
                 // reloads assignments.
                 MainViewModel.Instance.CurrentOffice = Offices.FirstOrDefault(o => o.IsDefault);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // задача завершилась ошибкой 
-                LastError = _dataStore.LastError.Replace(WebConstants.ErrorPrefix, "");
+                LastError = (_dataStore.LastError.IsNullOrEmpty() ? ex.Message : _dataStore.LastError).Replace(WebConstants.ErrorPrefix, "");
                 
             }
             finally

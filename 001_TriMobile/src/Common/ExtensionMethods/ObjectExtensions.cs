@@ -37,8 +37,8 @@ namespace TriMobile.Common.ExtensionMethods
 
 			var t = obj.GetType();
 			var os = t.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-			// Write-only properties show "<can't read>" instead of a value.
-			return t.Name + ": " + string.Join(";", os.Select(p => string.Format("{0} = {1}", p.Name, p.CanRead ? p.GetValue(obj) : "<can't read>")));
+			// Write-only properties and indexers show "<can't read>" instead of a value.
+			return t.Name + ": " + string.Join(";", os.Select(p => string.Format("{0} = {1}", p.Name, p.CanRead && p.GetIndexParameters().Length == 0 ? p.GetValue(obj) : "<can't read>")));
 		}
 
 	}
