@@ -11,17 +11,16 @@ namespace TriMobile
             InitializeComponent();
         }
 
-        private void Button6_OnClicked(object sender, EventArgs e)
+        private void ButtonSettings_OnClicked(object sender, EventArgs e)
         {
             scrollView.ScrollToAsync(buttonSettings, ScrollToPosition.Center, true);
         }
 
         private void PanGestureRecognizer_OnPanUpdated(object sender, PanUpdatedEventArgs e)
         {
-            var vm = (BindingContext as MainViewModel);
             // The pan event is forwarded to whichever view models subscribed to MainPagePanned; a
             // missing view model does nothing.
-            vm?.RefreshCurrentPageIfCollectionIsEmpty();
+            (BindingContext as MainViewModel)?.RefreshCurrentPageIfCollectionIsEmpty();
         }
     }
 }
