@@ -25,9 +25,9 @@ namespace TriMobile.Droid
             return null;
         }
 
-        public string Auth(string qrGuid, string mac, string deviceName)
+        public string Auth(string qrGuid, string deviceId, string deviceName)
         {
-            return WebService.Auth(qrGuid, mac, deviceName);
+            return WebService.Auth(qrGuid, deviceId, deviceName);
         }
 
         public string GetDeviceId(string siteId, string qrGuid)
@@ -40,14 +40,14 @@ namespace TriMobile.Droid
             return null;
         }
 
-        public string EnqueueMobileRequest(string mac, string actionType, string parameter)
+        public string EnqueueMobileRequest(string deviceId, string actionType, string parameter)
         {
-            return WebService.EnqueueMobileRequest(mac, actionType, parameter);
+            return WebService.EnqueueMobileRequest(deviceId, actionType, parameter);
         }
 
-        public string GetActionResponseToMobile(string mac, string actionType)
+        public string GetActionResponseToMobile(string deviceId, string actionGuid)
         {
-            return WebService.GetActionResponseToMobile(mac, actionType);
+            return WebService.GetActionResponseToMobile(deviceId, actionGuid);
         }
 
         public string ReportSqlResult(string siteId, string jsonMobileActionInfo)
