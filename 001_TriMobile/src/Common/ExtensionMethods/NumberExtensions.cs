@@ -8,19 +8,19 @@ namespace TriMobile.Common.ExtensionMethods
         public static bool IsDoubleEqualTo(this double val1, double val2)
         {
             // The tolerance is absolute, so 1.0000001 equals 1.
-            return (Math.Abs(val1 - val2) < 0.000001);
+            return (Math.Abs(val1 - val2) < Constants.Epsilon);
         }
 
         public static bool IsFloatEqualTo(this float val1, float val2)
         {
-            return (Math.Abs(val1 - val2) < 0.000001);
+            return (Math.Abs(val1 - val2) < Constants.Epsilon);
         }
 
         public static bool IsPriceEqualTo(this double val1, double val2)
         {
             // Both sides are rounded to cents first, so 10.004 and 9.996 both become 10.00 and
             // compare equal.
-            return (Math.Abs(Round2(val1) - Round2(val2)) < 0.000001);
+            return (Math.Abs(Round2(val1) - Round2(val2)) < Constants.Epsilon);
         }
 
         public static double Round2(this double val)
