@@ -74,7 +74,7 @@ namespace TriMobile.ViewModels
             // is started again, so auto refresh goes on a minute later.
             if (!Assignments
                 .SelectMany(ass => ass.Services)
-                .Any(asu => ((AssignmentServiceUsageInfo)asu).IsPauseRequested))
+                .Any(asu => asu.IsPauseRequested))
             {
                 LoadAssignmentsMethodAsync(true);
             }
@@ -239,13 +239,13 @@ namespace TriMobile.ViewModels
             // assignment; with none expanded it is ignored.
             if (obj is AssignmentServiceUsageState state)
             {
-                AssignmentServiceUsageInfo asuInfoDoted = (AssignmentServiceUsageInfo) Assignments.FirstOrDefault(a => a.IsExpanded)?.AssignmentServicesUsages.FirstOrDefault(a => a.IsExpanded);
-                if (asuInfoDoted == null) return;
-                asuInfoDoted.State = state;
+                AssignmentServiceUsageInfo expandedAsuInfo = (AssignmentServiceUsageInfo) Assignments.FirstOrDefault(a => a.IsExpanded)?.AssignmentServicesUsages.FirstOrDefault(a => a.IsExpanded);
+                if (expandedAsuInfo == null) return;
+                expandedAsuInfo.State = state;
                 // Cleared before sending so that SetNewStateOnSite forces a reload afterwards.
-                asuInfoDoted.IsPauseRequested = false;  // Критически важно, чтобы не попал сюда на обработку попрока состояния, иначе
+                expandedAsuInfo.IsPauseRequested = false;  // Критически важно, чтобы не попал сюда на обработку попрока состояния, иначе
                                                                  // поймаем асинхронную гонку, т.к. на асинхрон. обработку - SetNewStateOnSite(asuInfo) нет задержки
-                SetNewStateOnSite(asuInfoDoted);
+                SetNewStateOnSite(expandedAsuInfo);
             }
 
         }
@@ -285,7 +285,6 @@ namespace TriMobile.ViewModels
                 }
 
             });
-            return;
 
 
 

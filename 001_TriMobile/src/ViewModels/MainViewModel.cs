@@ -28,8 +28,8 @@ namespace TriMobile.ViewModels
 
             // The settings view model is created only for its constructor side effect: loading
             // offices, which sets CurrentOffice.
-            var settings = new SettingsViewModel(); // Делаем инициализацию только для того, чтобы начать общую 
-                                                    // иницилизацию данных
+            new SettingsViewModel(); // Делаем инициализацию только для того, чтобы начать общую 
+                                     // иницилизацию данных
 
         }
 
