@@ -30,7 +30,7 @@ namespace TriMobile.Converters
 			var lst = new List<Element>();
 			// Depth-first pre-order; the element itself is not included.
 			GetLogicalChildren(elem, lst);
-			var paths = paramPath.Split('.').ToArray();
+			var paths = paramPath.Split('.');
 			// Matches only the simple type name, without the namespace. The first match in
 			// pre-order wins.
 			var got = lst.FirstOrDefault(e => e.BindingContext?.GetType().Name == paths[0])?.BindingContext;

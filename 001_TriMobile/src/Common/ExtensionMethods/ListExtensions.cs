@@ -32,7 +32,7 @@ namespace TriMobile.Common.ExtensionMethods
 				if (match(obj))
 					toRemove.Add(obj);
 			}
-			toRemove.ForEach(id => source.Remove(id));
+			toRemove.ForEach(item => source.Remove(item));
 		}
 		public static List<T> ToNullIfEmpty<T>(this List<T> source)
 		{

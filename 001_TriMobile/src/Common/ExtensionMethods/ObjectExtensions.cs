@@ -36,9 +36,9 @@ namespace TriMobile.Common.ExtensionMethods
 				return "null";
 
 			var t = obj.GetType();
-			var os = t.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+			var properties = t.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
 			// Write-only properties and indexers show "<can't read>" instead of a value.
-			return t.Name + ": " + string.Join(";", os.Select(p => string.Format("{0} = {1}", p.Name, p.CanRead && p.GetIndexParameters().Length == 0 ? p.GetValue(obj) : "<can't read>")));
+			return t.Name + ": " + string.Join(";", properties.Select(p => string.Format("{0} = {1}", p.Name, p.CanRead && p.GetIndexParameters().Length == 0 ? p.GetValue(obj) : "<can't read>")));
 		}
 
 	}
